@@ -258,7 +258,7 @@ public class ButtonEventReceiver : MonoBehaviour {
 		bm.Reset();
 		gameSystem.bFinishCountdown = false;
 	
-		// Each mode has its own cap on top of nMaxLevel. Because the check is <= 10, 5x5 can reach
+		// Each mode has its own cap on top of nMaxLevel. Because the check is <= 10, 6x6 can reach
 		// level 11: level 10 becomes 11, and 11 stays 11.
 		if(UserInfoManager.GetInstance.MyRecord.Level < GlobalDefine.nMaxLevel)
 		{
@@ -267,7 +267,7 @@ public class ButtonEventReceiver : MonoBehaviour {
 			{
 				Debug.LogWarning("여기를 업데이트하면 올려야 한다. ");
 			}
-			if(UserInfoManager.GetInstance._gameMode == GameMode.mode5x5)
+			if(UserInfoManager.GetInstance._gameMode == GameMode.mode6x6)
 			{
 				if(UserInfoManager.GetInstance.MyRecord.Level <=10)
 				UserInfoManager.GetInstance.MyRecord.Level+=1;

@@ -117,4 +117,18 @@ public class MenuStarter : MonoBehaviour
 		BasicBtnPanel.gameObject.GetComponent<TweenScale>().PlayForward();
 
     }
+
+    /// <summary>
+    /// A mode button's click: stores the mode with its grid (6, 7, 8, 8, 8 blocks per line) and bombs
+    /// (the two bomb modes, at 20% and 30%), then changes to GameScene.
+    /// </summary>
+    public void StartGameMode(GameMode mode)
+    {
+        int[] arBlocksPerLine = { 6, 7, 8, 8, 8 };
+        UserInfoManager.GetInstance._gameMode = mode;
+        UserInfoManager.GetInstance.nBlocksPerLine = arBlocksPerLine[(int)mode];
+        UserInfoManager.GetInstance.bBomb = mode == GameMode.mode8x8bomb20 || mode == GameMode.mode8x8mobm30;
+        UserInfoManager.GetInstance.fBombRatio = mode == GameMode.mode8x8mobm30 ? 0.3f : 0.2f;
+        StartCoroutine(SBSceneManager.GetInstance.ChangeScene(SceneType.GameScene));
+    }
 }

@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+
+namespace Example
+{
+	static class Program
+	{
+		static void Main()
+		{
+			Host.Boot();
+			Host.Run(Console.In);
+		}
+	}
+}

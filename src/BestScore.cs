@@ -1,0 +1,23 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Shows the best score of this session. The label always holds an integer, because GameSystem
+/// parses it every frame. The saved record itself is left to the stage result.
+/// </summary>
+public class BestScore : MonoBehaviour {
+
+	public UILabel labelCurrentScore;
+
+	void Start () {
+		labelCurrentScore.text = UserInfoManager.GetInstance.MyRecord.nRecord.ToString();
+	}
+
+	public void UpdateBestScore(int nScore)
+	{
+		if(nScore > Convert.ToInt32(labelCurrentScore.text))
+		{
+			labelCurrentScore.text = nScore.ToString();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Layouts of the speech-bubble popup.
+/// </summary>
+public enum PopupStyle
+{
+	Label,
+	LabelButton
+}
