@@ -73,6 +73,7 @@ namespace Example
 			timerManager.goTimer = Label("Label_Timer", camera).gameObject;
 			TweenColor blink = Tween<TweenColor>(timerManager.goTimer, 0.25f);
 			blink.to = Color.red;
+			blink.style = UITweener.Style.PingPong;
 			timerManager.goTimeBonus = Label("Label_TimeBonus", camera).gameObject;
 			gameSystem.EffectLabelParent = Obj("EffectLabels", camera);
 			gameSystem.fTouchInterval = 1f;

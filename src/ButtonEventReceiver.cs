@@ -340,6 +340,7 @@ public class ButtonEventReceiver : MonoBehaviour {
 				}
 			}
 		}
+		StartCoroutine(FileManager.GetInstance.WriteUserRecordXml());
 	}
 	void StageFailed()
 	{

@@ -19,7 +19,9 @@ public class GameStatusManager : MonoBehaviour {
 		}
 		else
 		{
-			Application.LoadLevel("MenuScene");
+			// Through SBSceneManager, so it knows the menu is current and a mode button can start
+			// GameScene again.
+			StartCoroutine(SBSceneManager.GetInstance.ChangeScene(SceneType.MenuScene));
 		}
 	}
 }

@@ -21,6 +21,12 @@ public abstract class GameTest : IDisposable
 	{
 		Directory.CreateDirectory(Folder);
 		Console.SetOut(output);
+		NewRun();
+	}
+
+	/// <summary>A fresh engine and game, as when the program is started again, on the same data folder.</summary>
+	protected void NewRun()
+	{
 		foreach (Type type in typeof(MenuStarter).Assembly.GetTypes())
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!field.IsLiteral && !field.IsInitOnly && !type.IsGenericTypeDefinition
