@@ -19,6 +19,9 @@ namespace UnityEngine
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
         public void AddBinaryData(string fieldName, byte[] contents) { binaries.Add(new KeyValuePair<string, byte[]>(fieldName, contents)); }
 
+        /// <summary>The body this form posts.</summary>
+        public byte[] data { get { return Content().ReadAsByteArrayAsync().Result; } }
+
         internal HttpContent Content()
         {
             if (binaries.Count == 0) return new FormUrlEncodedContent(fields);
