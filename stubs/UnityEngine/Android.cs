@@ -12,6 +12,8 @@ namespace UnityEngine
 
         public readonly string className;
 
+        public override string ToString() { return className; }
+
         public AndroidJavaObject(string className, params object[] args)
         {
             this.className = className;
