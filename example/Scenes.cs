@@ -17,7 +17,6 @@ namespace Example
 			Label("Label", Obj("Bubble", Obj("CatHead")));
 			starter.goTitle = new[] { Obj("Title", null, false), Obj("Title_Korean", null, false) };
 			starter.button_for_login = new[] { Button("Button_GoogleLogin", null, "Google", false), Button("Button_FacebookLogin", null, "Facebook", false) };
-			starter.goWaiting = Obj("Waiting", null, false);
 
 			GameObject basic = Obj("BasicBtnPanel");
 			starter.BasicBtnPanel = basic.AddComponent<UIPanel>();
@@ -68,7 +67,7 @@ namespace Example
 			Tween<TweenScale>(catHead, 0.3f).from = Vector3.zero;
 
 			gameSystem.lScore = Label("Label_Score", camera, "0");
-			gameSystem.labelShowingBestRecord = bestScore.labelCurrentScore = Label("Label_BestScore", camera, "0");
+			bestScore.labelCurrentScore = Label("Label_BestScore", camera, "0");
 			gameSystem.goCountdown = Label("Label_Countdown", camera).gameObject;
 			timerManager.goTimer = Label("Label_Timer", camera).gameObject;
 			TweenColor blink = Tween<TweenColor>(timerManager.goTimer, 0.25f);

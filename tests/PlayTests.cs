@@ -178,6 +178,7 @@ public class PlayTests : GameTest
 	{
 		SaveRecord(7, 1000);
 		StartStage();
+		Assert.Equal("1000", Text("Label_BestScore"));
 		OneBlockLeft();
 		Run("tap Block0");
 		Assert.Equal(10, Game.nScore);
