@@ -26,8 +26,7 @@ namespace UnityEngine
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<KeyValuePair<MonoBehaviour, string>> invokes = new List<KeyValuePair<MonoBehaviour, string>>();
-        static readonly List<float> invokeTimes = new List<float>();
+        static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly List<GameObject> taps = new List<GameObject>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -45,7 +44,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToArray()) go.destroyed = true;
             foreach (GameObject go in prefabs.Values) go.destroyed = true;
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); invokeTimes.Clear(); destroys.Clear(); taps.Clear();
+            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); taps.Clear();
             scenes.Clear(); prefabBuilders.Clear(); prefabs.Clear();
             frame = 0; deferLifecycle = 0; buildingAsset = false; guiPressed = null; pendingLevel = null;
             QuitRequested = false; LoadedLevel = null; GuiDrawn = new List<string>();
@@ -115,13 +114,11 @@ namespace UnityEngine
             }
             coroutines.RemoveAll(c => c.done);
 
-            for (int i = 0; i < invokes.Count; i++)
+            foreach (Invocation call in invokes.ToArray())
             {
-                if (invokeTimes[i] > Time.time + Epsilon) continue;
-                MonoBehaviour owner = invokes[i].Key;
-                string method = invokes[i].Value;
-                invokes.RemoveAt(i); invokeTimes.RemoveAt(i); i--;
-                if (!owner.destroyed) Call(owner, method, null, false);
+                if (call.time > Time.time + Epsilon) continue;
+                invokes.Remove(call);
+                if (!call.owner.destroyed) Call(call.owner, call.method, null, false);
             }
 
             guiDrawing = new List<string>();
@@ -281,8 +278,7 @@ namespace UnityEngine
 
         internal static void QueueInvoke(MonoBehaviour owner, string method, float delay)
         {
-            invokes.Add(new KeyValuePair<MonoBehaviour, string>(owner, method));
-            invokeTimes.Add(Time.time + delay);
+            invokes.Add(new Invocation { owner = owner, method = method, time = Time.time + delay });
         }
 
         // ---- messages ----
@@ -417,6 +413,13 @@ namespace UnityEngine
             }
             return value;
         }
+    }
+
+    sealed class Invocation
+    {
+        public MonoBehaviour owner;
+        public string method;
+        public float time;
     }
 
     public class YieldInstruction { }
