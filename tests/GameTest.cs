@@ -38,6 +38,9 @@ public abstract class GameTest : IDisposable
 		Application.systemLanguage = SystemLanguage.English;
 	}
 
+	/// <summary>MenuScene's mode buttons, in GameMode order.</summary>
+	protected static readonly string[] Modes = { "Button_Mode6x6", "Button_Mode7x7", "Button_Mode8x8", "Button_Mode8x8Bomb20", "Button_Mode8x8Bomb30" };
+
 	protected string Output { get { return output.ToString(); } }
 
 	protected static void Run(string commands) { Host.Run(new StringReader(commands)); }

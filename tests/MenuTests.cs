@@ -4,8 +4,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	static readonly string[] Modes = { "Button_Mode6x6", "Button_Mode7x7", "Button_Mode8x8", "Button_Mode8x8Bomb20", "Button_Mode8x8Bomb30" };
-
 	static bool[] Locks()
 	{
 		bool[] locked = new bool[Modes.Length];

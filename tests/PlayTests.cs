@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>GameScene through the host, with genuine set by the test's own call.</summary>
 public class PlayTests : GameTest
 {
-	static readonly string[] Modes = { "Button_Mode6x6", "Button_Mode7x7", "Button_Mode8x8", "Button_Mode8x8Bomb20", "Button_Mode8x8Bomb30" };
-
 	/// <summary>From the menu into the given mode, through the countdown, until the board has fallen into place.</summary>
 	static void StartStage(GameMode mode = GameMode.mode6x6)
 	{
