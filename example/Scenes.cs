@@ -1,7 +1,8 @@
 // MenuScene and GameScene, built in code with just the objects, names, components, fields and
 // wiring the scripts look up. Values an editor would hold as scene data are picked plainly here:
 // nBlockSize 100 (a block sprite's size), fTouchInterval 1 s (taps closer than that keep the pitch
-// streak), fHintInterval 5 s (idle time before the hint), tween durations of 0.3 s.
+// streak), fHintInterval 5 s (idle time before the hint), tween durations of 0.3 s and 0.25 s
+// for the timer's blink.
 using UnityEngine;
 using static Example.Build;
 

@@ -2,8 +2,9 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Shows the best score of this session. The label always holds an integer, because GameSystem
-/// parses it every frame. The saved record itself is left to the stage result.
+/// Shows the saved record's score and raises it when a higher score is reached. The label always
+/// holds an integer, because GameSystem parses it every frame. The saved record itself is left to
+/// the stage result.
 /// </summary>
 public class BestScore : MonoBehaviour {
 

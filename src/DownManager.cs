@@ -2,20 +2,21 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Downloads a URL, then sends the named message to the target with the item: the texture for
-/// TEXTURE2D, the text for STRING. A failed download sends nothing.
+/// Downloads a URL, then sends the named message to the target with the downloaded texture.
+/// A failed download sends nothing.
 /// </summary>
 public class DownManager : MonoBehaviour
 {
 	private static DownManager instance;
 
-	private static DownManager GetInstance
+	public static DownManager GetInstance
 	{
 		get
 		{
-			if (instance == null)
+			if (null == instance)
 			{
-				instance = new GameObject("DownManager").AddComponent<DownManager>();
+				instance = new GameObject().AddComponent(typeof(DownManager)) as DownManager;
+				instance.gameObject.name = "DownManager";
 			}
 			return instance;
 		}
@@ -41,12 +42,9 @@ public class DownManager : MonoBehaviour
 		}
 
 		CDownManagerItem item = new CDownManagerItem();
-		if (eType == EDownManagerType.TEXTURE2D)
-			item.objDownloaded = www.texture;
-		else if (eType == EDownManagerType.STRING)
-			item.objDownloaded = www.text;
+		item.objDownloaded = www.texture;
 
-		if (goTarget)
+		if (null != goTarget)
 			goTarget.SendMessage(szCallBackFunc, item);
 	}
 }

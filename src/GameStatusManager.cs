@@ -19,8 +19,6 @@ public class GameStatusManager : MonoBehaviour {
 		}
 		else
 		{
-			// Through SBSceneManager, so it knows the menu is current and a mode button can start
-			// GameScene again.
 			StartCoroutine(SBSceneManager.GetInstance.ChangeScene(SceneType.MenuScene));
 		}
 	}

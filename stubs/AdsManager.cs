@@ -10,7 +10,6 @@ public class AdsManager
 	public bool bInitialized;
 	public bool bBannerShown;
 	public bool bInterstitialLoaded;
-	public int nInterstitialsShown;
 
 	public static AdsManager GetInstance
 	{
@@ -52,7 +51,6 @@ public class AdsManager
 		if (bInterstitialLoaded)
 		{
 			bInterstitialLoaded = false;
-			nInterstitialsShown++;
 			Debug.Log("Ads: interstitial shown");
 		}
 	}

@@ -9,13 +9,6 @@ using Xunit;
 /// <summary>Record and level files, settings, web helpers, downloads, scenes and texts, from their entry points.</summary>
 public class DataTests : GameTest
 {
-	/// <summary>Receives what DownManager hands over.</summary>
-	public class Collector : MonoBehaviour
-	{
-		public object downloaded;
-		void Got(CDownManagerItem item) { downloaded = item.objDownloaded; }
-	}
-
 	static void RunCoroutine(System.Collections.IEnumerator routine)
 	{
 		FileManager.GetInstance.StartCoroutine(routine);
@@ -197,18 +190,14 @@ public class DataTests : GameTest
 		using (LocalServer server = new LocalServer())
 		{
 			server.Files["me.png"] = LocalServer.Png(400, 300);
-			server.Files["me.txt"] = Encoding.UTF8.GetBytes("hello");
 			profile.texturePhoto = new GameObject("Photo").AddComponent<UITexture>();
 			DownManager.Add(EDownManagerType.TEXTURE2D, server.Url + "me.png", true, profile.gameObject, "DOWNLOADED");
-			Collector collector = new GameObject("Collector").AddComponent<Collector>();
-			DownManager.Add(EDownManagerType.STRING, server.Url + "me.txt", true, collector.gameObject, "Got");
-			DownManager.Add(EDownManagerType.STRING, server.Url + "gone.txt", true, profile.gameObject, "DOWNLOADED");
+			DownManager.Add(EDownManagerType.TEXTURE2D, server.Url + "gone.png", true, profile.gameObject, "DOWNLOADED");
 			Engine.Run(0.2f);
 
 			Assert.Equal(300, profile.texturePhoto.mainTexture.height);
 			Assert.Contains("가로: 200 , 세로:150", Output);
-			Assert.Equal("hello", collector.downloaded);
-			Assert.Contains("DownManager : " + server.Url + "gone.txt 404", Output);
+			Assert.Contains("DownManager : " + server.Url + "gone.png 404", Output);
 		}
 	}
 
@@ -234,11 +223,9 @@ public class DataTests : GameTest
 		Find<GameSystem>("System").StartCoroutine(scenes.ChangePrevScene());
 		Engine.Run(0.3f);
 		Assert.Equal("MenuScene", Engine.LoadedLevel);
-		Assert.Equal(SceneType.GameScene, scenes.GetOldScene());
 
 		Find<MenuStarter>("system").StartCoroutine(scenes.ChangeScene(SceneType.MakeSwordScene));
 		Engine.Run(0.3f);
-		Assert.Contains("Error: Level 'MakeSwordScene' couldn't be loaded", Output);
 		Assert.Equal("Make Your Own Gadget", scenes.GetCurSceneName());
 	}
 

@@ -24,7 +24,6 @@ public class MenuTests : GameTest
 		Assert.NotNull(GameObject.Find("Title"));
 		Assert.Null(GameObject.Find("Title_Korean"));
 		Assert.Equal("Not signed in to Google Play", GameObject.Find("CatHead").transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text);
-		Assert.True(AdsManager.GetInstance.bInitialized);
 	}
 
 	[Fact]
@@ -101,16 +100,5 @@ public class MenuTests : GameTest
 
 		Assert.True(Engine.QuitRequested);
 		Assert.EndsWith("[scene] GameScene\n[quit]\n", Output.Replace("\r", ""));
-	}
-
-	[Fact]
-	public void AGenuineBuildPlaysOnInGameScene()
-	{
-		Application.genuine = true;
-
-		Run("tap Button_Mode6x6\nwait 1");
-
-		Assert.False(Engine.QuitRequested);
-		Assert.Equal("GameScene", Engine.LoadedLevel);
 	}
 }

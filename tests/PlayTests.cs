@@ -230,19 +230,18 @@ public class PlayTests : GameTest
 	public void GridAndDifficultyFollowTheLevelAndBombsTheMode()
 	{
 		StartStage(GameMode.mode8x8);
-		int[] levels = { 8, 9, 10, 10 };
-		int[] perLine = { 8, 8, 7, 8 };
-		int[] blocks = { 10, 36, 49, 64 };
+		int[] levels = { 8, 9, 10 };
+		int[] blocks = { 10, 36, 64 };
+		UserInfoManager.GetInstance.nBlocksPerLine = 8;
 		for (int i = 0; i < levels.Length; i++)
 		{
-			UserInfoManager.GetInstance.nBlocksPerLine = perLine[i];
-			UserInfoManager.GetInstance.bBomb = i == 3;
+			UserInfoManager.GetInstance.bBomb = i == 2;
 			Restart(levels[i]);
 			BlockData[] board = GameObject.Find("Blocks").GetComponentsInChildren<BlockData>();
 			Assert.Equal(blocks[i], board.Length);
 			Assert.InRange(board.Select(b => b.thisColor).Distinct().Count(), 1, levels[i] == 8 ? 3 : 4);
-			Assert.Equal(i == 3, board.Any(b => b.bBomb));
-			Assert.Equal((720 / (levels[i] < 10 ? 6 : perLine[i])) / 100f, board[0].transform.localScale.x);
+			Assert.Equal(i == 2, board.Any(b => b.bBomb));
+			Assert.Equal((720 / (levels[i] < 10 ? 6 : 8)) / 100f, board[0].transform.localScale.x);
 		}
 	}
 

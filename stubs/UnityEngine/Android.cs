@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { Record(methodName, args); }
 
-        public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return default(T); }
-
         public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
 
         public T CallStatic<T>(string methodName, params object[] args) { Record(methodName, args); return default(T); }

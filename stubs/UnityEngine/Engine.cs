@@ -220,16 +220,7 @@ namespace UnityEngine
         static void DestroyNow(Object obj)
         {
             if (obj == null) return;
-            GameObject go = obj as GameObject;
-            if (go == null)
-            {
-                Component c = (Component)obj;
-                Deactivate(c);
-                if (c.awoken) Call(c, "OnDestroy", null, false);
-                c.go.components.Remove(c);
-                c.destroyed = true;
-                return;
-            }
+            GameObject go = (GameObject)obj;
             List<GameObject> tree = new List<GameObject>();
             Subtree(go, tree);
             foreach (GameObject g in tree)
