@@ -45,6 +45,14 @@ namespace Example
 				starter._buttononoff.uibuttons[i] = button.GetComponent<UIButton>();
 			}
 			starter.CurrentLevel = Label("CurrentLevel", null);
+
+			Obj("Main Camera").AddComponent<Camera>();
+			Obj("RatingManager").AddComponent<RatingManager>();
+			Obj("AndroidManager").AddComponent<AndroidManager>();
+			Obj("PopupManager_Test").AddComponent<PopupManager_Test>();
+			GameObject menuSound = Obj("MenuSound");
+			menuSound.AddComponent<AudioSource>().clip = Resources.Load("Sound/BGM/MenuBGM") as AudioClip;
+			menuSound.AddComponent<MenuSound>().g_acVoice = new AudioClip { name = "Voice" };
 		}
 
 		public static void BuildGameScene()
@@ -56,6 +64,7 @@ namespace Example
 			BestScore bestScore = system.AddComponent<BestScore>();
 			system.AddComponent<ButtonChanger>();
 
+			Obj("Main Camera").AddComponent<Camera>();
 			GameObject uiRoot = Obj("UI Root");
 			uiRoot.AddComponent<UIRoot>();
 			GameObject camera = Obj("Camera", uiRoot);
@@ -87,6 +96,7 @@ namespace Example
 			effect.g_acBlockClick = new AudioClip { name = "BlockClick" };
 			effect.g_acOpenPopup = new AudioClip { name = "OpenPopup" };
 			effect.g_acRankingChange = new AudioClip { name = "RankingChange" };
+			effect.g_acButtonClick = new AudioClip { name = "ButtonClick" };
 
 			GameObject black = Obj("BlackBackground", camera, false);
 			black.AddComponent<UISprite>().spriteName = "Black";

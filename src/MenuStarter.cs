@@ -119,11 +119,14 @@ public class MenuStarter : MonoBehaviour
     }
 
     /// <summary>
-    /// A mode button's click: stores the mode with its grid (6, 7, 8, 8, 8 blocks per line) and bombs
-    /// (the two bomb modes, at 20% and 30%), then changes to GameScene.
+    /// A mode button's click: a mode still locked at the player's level starts nothing. Otherwise it
+    /// stores the mode with its grid (6, 7, 8, 8, 8 blocks per line) and bombs (the two bomb modes,
+    /// at 20% and 30%), then changes to GameScene.
     /// </summary>
     public void StartGameMode(GameMode mode)
     {
+        if (!_buttononoff.CheckEnoughLevel((int)mode))
+            return;
         int[] arBlocksPerLine = { 6, 7, 8, 8, 8 };
         UserInfoManager.GetInstance._gameMode = mode;
         UserInfoManager.GetInstance.nBlocksPerLine = arBlocksPerLine[(int)mode];

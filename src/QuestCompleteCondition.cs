@@ -1,3 +1,4 @@
 public enum QuestCompleteCondition
 {
+    None
 }

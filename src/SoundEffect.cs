@@ -5,6 +5,7 @@ public class SoundEffect: MonoBehaviour
     public AudioClip g_acBlockClick;
     public AudioClip g_acOpenPopup;
     public AudioClip g_acRankingChange;
+    public AudioClip g_acButtonClick;
 
 
     void Awake()
@@ -35,6 +36,11 @@ public class SoundEffect: MonoBehaviour
     void RankingChange()
     {
         GetComponent<AudioSource>().PlayOneShot(g_acRankingChange);
+    }
+
+    void ButtonClick()
+    {
+        GetComponent<AudioSource>().PlayOneShot(g_acButtonClick);
     }
 
 }

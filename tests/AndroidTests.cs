@@ -8,12 +8,13 @@ public class AndroidTests : GameTest
 	[Fact]
 	public void OffAndroidTheBridgesCallNothingAndAPaymentHasNoFacade()
 	{
+		Run("");
 		NativeInterface.ShowGoogleMarket("gem");
 		NativeInterface.SetupAds();
 		NativeInterface.FacebookLogin();
 		NativeInterface.FacebookLogout();
 		NativeInterface.FBLoginCheck();
-		new GameObject("AndroidManager").AddComponent<AndroidManager>().ShowAds(2);
+		AndroidManager.GetInstance().ShowAds(2);
 		NorviVel.SBTargetAndroidManager sbTarget = NorviVel.SBTargetAndroidManager.GetInstance();
 		sbTarget.StartCoroutine(sbTarget.Initialize("customer", "game", "user"));
 		new GameObject("Market").AddComponent<MarketInApp>();
@@ -52,9 +53,9 @@ public class AndroidTests : GameTest
 	public void GameServerConnectShowsTheMenusLoginButtons()
 	{
 		Run("");
-		AndroidManager android = new GameObject("AndroidManager").AddComponent<AndroidManager>();
+		AndroidManager android = AndroidManager.GetInstance();
 
-		AndroidManager.GetInstance().StartCoroutine(android.GameServerConnect());
+		android.StartCoroutine(android.GameServerConnect());
 
 		Assert.NotNull(GameObject.Find("Button_GoogleLogin"));
 		Assert.NotNull(GameObject.Find("Button_FacebookLogin"));

@@ -32,11 +32,9 @@ public class BehaviourTests : GameTest
 	[Fact]
 	public void EffectsPlayAtTheirPitchThroughTheButtonSoundManager()
 	{
-		AudioSource source = Attach<AudioSource>("SoundEffect");
-		SoundEffect effect = source.gameObject.AddComponent<SoundEffect>();
-		effect.g_acBlockClick = new AudioClip { name = "BlockClick" };
-		effect.g_acOpenPopup = new AudioClip { name = "OpenPopup" };
-		effect.g_acRankingChange = new AudioClip { name = "RankingChange" };
+		Application.genuine = true;
+		Run("tap Button_Mode6x6\nwait 1");
+		AudioSource source = Find<AudioSource>("SoundEffect");
 
 		ButtonSoundManager.GetInstance.PlayEffectSound(ESoundType.OpenPopup, 1.5f);
 		Assert.Equal(new object[] { "OpenPopup", 1.5f }, new object[] { source.lastOneShot.name, source.pitch });
@@ -46,28 +44,28 @@ public class BehaviourTests : GameTest
 		Assert.Equal(new object[] { "BlockClick", 1.2f }, new object[] { source.lastOneShot.name, source.pitch });
 
 		ButtonSoundManager.GetInstance.PlayButtonSound();
-		Assert.Contains("Error: SendMessage ButtonClick has no receiver on SoundEffect!", Output);
+		Assert.Equal("ButtonClick", source.lastOneShot.name);
+		Assert.DoesNotContain("Error", Output);
 	}
 
 	[Fact]
 	public void MenuSoundPlaysTheVoiceThenTheMusicAfterOnePointSixSeconds()
 	{
-		AudioSource source = Attach<AudioSource>("Menu");
-		MenuSound menu = source.gameObject.AddComponent<MenuSound>();
-		menu.g_acVoice = new AudioClip { name = "Voice" };
-		Engine.Step();
+		Run("");
+		AudioSource source = Find<AudioSource>("MenuSound");
 		Assert.Equal("Voice", source.lastOneShot.name);
 
-		Engine.Run(1.5f);
+		Run("wait 1.2");
 		Assert.False(source.isPlaying);
-		Engine.Run(0.2f);
+		Run("wait 0.4");
 		Assert.True(source.isPlaying);
+		Assert.Equal("MenuBGM", source.clip.name);
 	}
 
 	[Fact]
 	public void LayoutPlacesObjectsByAnchorAndScalesToTheScreen()
 	{
-		Attach<Camera>("Main Camera");
+		Run("");
 		GameUIManager layout = GameUIManager.GetInstance;
 		layout.StartCoroutine(layout.SetUIObject());
 		Assert.Equal(new[] { 128f, 10f, 5.625f }, new[] { layout.fCamSizeRate, layout.fMouseHeight, layout.fMouseWidth });

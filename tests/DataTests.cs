@@ -106,6 +106,13 @@ public class DataTests : GameTest
 		Assert.Equal(31, player.Birthday.Day);
 		Assert.Empty(WWWHelper.ConvertXml<PlayerInfo>(Encoding.UTF8.GetBytes("<broken")));
 
+		string details = "<ArrayOfQuestDetail><QuestDetail><nQuestID>4</nQuestID><ePlayingType>None</ePlayingType><fGoalValue>2.5</fGoalValue></QuestDetail></ArrayOfQuestDetail>";
+		QuestDetail detail = WWWHelper.ConvertXml<QuestDetail>(Encoding.UTF8.GetBytes(details)).Single();
+		Assert.Equal(new object[] { 4, 2.5 }, new object[] { detail.nQuestID, detail.fGoalValue });
+		string notes = "<ArrayOfNoteSection><NoteSection><ID>1</ID><BGM>MenuBGM</BGM><Beat>0.5</Beat><Pattern1>None</Pattern1></NoteSection></ArrayOfNoteSection>";
+		NoteSection note = WWWHelper.ConvertXml<NoteSection>(Encoding.UTF8.GetBytes(notes)).Single();
+		Assert.Equal(new object[] { 1, "MenuBGM", 0.5f }, new object[] { note.ID, note.BGM, note.Beat });
+
 		string quests = "\uFEFF<ArrayOfQuestInfo><QuestInfo><nStatus>1</nStatus><szTitle>Go</szTitle><nQuestID>9</nQuestID></QuestInfo></ArrayOfQuestInfo>";
 		QuestInfo quest = WWWHelper.ConvertXml<QuestInfo>(quests).Single();
 		Assert.Equal(new object[] { 1, "Go", 9 }, new object[] { quest.nStatus, quest.szTitle, quest.nQuestID });

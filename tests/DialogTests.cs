@@ -137,8 +137,6 @@ public class DialogTests : GameTest
 	[Fact]
 	public void PopupTestButtonsAddPlayAndStop()
 	{
-		new GameObject("PopupTest").AddComponent<PopupManager_Test>();
-
 		Run("gui Add ButtonStyle\ngui Play\nwait 0.5");
 		Assert.Equal("Title 0", Text("Label_Title"));
 		Run("tap Button_First\nwait 0.5");
@@ -152,8 +150,6 @@ public class DialogTests : GameTest
 	[Fact]
 	public void RatingOkOpensTheStoreAndCancelOpensNothing()
 	{
-		new GameObject("RatingManager").AddComponent<RatingManager>();
-
 		RatingManager.GetInstance.Show();
 		Run("tap Button_OKCancel_Cancel");
 		Assert.DoesNotContain("[open url]", Output);

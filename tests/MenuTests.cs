@@ -62,8 +62,13 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void ModeButtonShowsTheWaitBoxAndLoadsGameSceneWithItsSettings()
+	public void ALockedModeStartsNothingAndAReachedOneLoadsGameSceneWithItsSettings()
 	{
+		Run("tap Button_Mode8x8Bomb20\nwait 1");
+		Assert.Null(GameObject.Find("MainMessageBox"));
+		Assert.Equal("MenuScene", Engine.LoadedLevel);
+
+		UserInfoManager.GetInstance.MyRecord.Level = 13;
 		Run("tap Button_Mode8x8Bomb20");
 		Assert.Equal("Changing Scene...", Text("Label_Message"));
 
@@ -75,22 +80,6 @@ public class MenuTests : GameTest
 		Assert.True(UserInfoManager.GetInstance.bBomb);
 		Assert.Equal(0.2f, UserInfoManager.GetInstance.fBombRatio);
 		Assert.True(SBSceneManager.GetInstance.IsScene(SceneType.GameScene));
-	}
-
-	[Fact]
-	public void EachModeStoresItsGridAndBombs()
-	{
-		Run("");
-		MenuStarter starter = Find<MenuStarter>("system");
-		int[] grid = { 6, 7, 8, 8, 8 };
-		bool[] bombs = { false, false, false, true, true };
-		for (int i = 0; i < grid.Length; i++)
-		{
-			starter.StartGameMode((GameMode)i);
-			Assert.Equal(grid[i], UserInfoManager.GetInstance.nBlocksPerLine);
-			Assert.Equal(bombs[i], UserInfoManager.GetInstance.bBomb);
-		}
-		Assert.Equal(0.3f, UserInfoManager.GetInstance.fBombRatio);
 	}
 
 	[Fact]

@@ -229,6 +229,7 @@ public class PlayTests : GameTest
 	[Fact]
 	public void GridAndDifficultyFollowTheLevelAndBombsTheMode()
 	{
+		SaveRecord(12, 0);
 		StartStage(GameMode.mode8x8);
 		int[] levels = { 8, 9, 10 };
 		int[] blocks = { 10, 36, 64 };
