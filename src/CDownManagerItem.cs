@@ -1,5 +1,5 @@
 /// <summary>
-/// What DownManager hands to its target: the downloaded texture or text.
+/// What DownManager hands to its target: the downloaded texture.
 /// </summary>
 public class CDownManagerItem
 {

@@ -16,7 +16,7 @@ namespace UnityEngine
     public static class Engine
     {
         public const float deltaTime = 1f / 30f;
-        const float Epsilon = 0.0001f;
+        internal const float Epsilon = 0.0001f;
 
         internal static int frame;
         internal static bool buildingAsset;
@@ -442,7 +442,7 @@ namespace UnityEngine
         internal bool Ready()
         {
             if (waitFor is Coroutine other) return other.done;
-            if (waitFor is WaitForSeconds) return Time.time + 0.0001f >= resumeTime;
+            if (waitFor is WaitForSeconds) return Time.time + Engine.Epsilon >= resumeTime;
             return Engine.frame > yieldFrame;
         }
     }

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Net.Http;
 using System.Text;
 
@@ -73,8 +72,7 @@ namespace UnityEngine
                 error = "Bad URL: " + url;
                 return;
             }
-            IPAddress address;
-            if (!uri.IsLoopback && !(IPAddress.TryParse(uri.Host.Trim('[', ']'), out address) && IPAddress.IsLoopback(address)))
+            if (!uri.IsLoopback)
             {
                 error = "Cannot resolve destination host " + uri.Host;
                 return;
