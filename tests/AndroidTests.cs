@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Reflection;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -47,6 +50,13 @@ public class AndroidTests : GameTest
 		sbTarget.StartCoroutine(sbTarget.Initialize("customer", "game", "user"));
 		Assert.Contains("com.obrania.sbdeviceinfo.SBPluginActivity.SetActivity(com.unity3d.player.UnityPlayer.currentActivity)", AndroidJavaObject.Calls);
 		Assert.Equal("com.obrania.sbdeviceinfo.SBPluginActivity.GCMRgisterDevice(YOUR_GCM_SENDER_ID)", AndroidJavaObject.Calls[AndroidJavaObject.Calls.Count - 1]);
+
+		// The Java side hands the push token back; its registration carries the ids given to Initialize.
+		IEnumerator register = (IEnumerator)typeof(NorviVel.SBTargetAndroidManager).GetMethod("GCMRegister", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sbTarget, new object[] { "token" });
+		register.MoveNext();
+		WWW post = (WWW)register.Current;
+		Assert.StartsWith("https://", post.url);
+		Assert.Contains("CustomerID=customer&GameID=game&UserKey=user&Token=token", Encoding.UTF8.GetString(post.form.data));
 	}
 
 	[Fact]

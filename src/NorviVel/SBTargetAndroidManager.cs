@@ -16,7 +16,7 @@ namespace NorviVel
 
         public string strLog = "No Java Log";
 
-        private string _url = "http://customerdb.example/MMaspx/MM.aspx";
+        private string _url = "https://customerdb.example/MMaspx/MM.aspx";
 
         private string _usekey = string.Empty;
         private string _customId = string.Empty;
@@ -90,11 +90,13 @@ namespace NorviVel
 
 
         /// <summary>
-        /// None of the three arguments is stored, so the _customId, _gameId and _usekey fields sent
-        /// by the requests below stay empty strings.
+        /// Keeps the three ids for the requests below, then registers the device.
         /// </summary>
         public IEnumerator Initialize(string customId, string gameId, string userkey)
         {
+            _customId = customId;
+            _gameId = gameId;
+            _usekey = userkey;
             yield return StartCoroutine(GCMRgisterDevice());
         }
 
