@@ -56,8 +56,12 @@ public class ButtonSoundManager : MonoBehaviour
         {
             SoundObject = GameObject.Find("SoundEffect");
         }
-        // Unlike PlayButtonSound, there is no null check after the lookup, so a scene without
-        // SoundEffect throws here. Any other sound type is ignored.
+        // A scene without SoundEffect plays nothing, as in PlayButtonSound. Any other sound type is
+        // ignored.
+        if (null == SoundObject)
+        {
+            return;
+        }
         switch (eType)
         {
             case ESoundType.Blocktouch:

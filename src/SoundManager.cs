@@ -25,10 +25,12 @@ public class SoundManager : MonoBehaviour
             {
                 if (null == instance)
                 {
-                    // A MonoBehaviour created with new has no GameObject, so the instance this
-                    // getter returns cannot run Instantiate or receive Unity callbacks.
-                    instance = new SoundManager(); 
-                   
+                    instance = FindObjectOfType(typeof(SoundManager)) as SoundManager;
+                }
+                if (null == instance)
+                {
+                    // Built on a GameObject of its own, so that it wakes and loads the music.
+                    instance = new GameObject("SoundManager").AddComponent(typeof(SoundManager)) as SoundManager;
                 }
                 return instance;
             }

@@ -15,6 +15,7 @@ public class BehaviourTests : GameTest
 	{
 		SoundManager music = Attach<SoundManager>("Music");
 		Engine.Step();
+		Assert.Same(music, SoundManager.GetInstance);
 		AudioSource bgm = music.g_SoundBGM.GetComponent<AudioSource>();
 		Assert.True(bgm.loop);
 		Assert.True(bgm.isPlaying);
@@ -32,6 +33,8 @@ public class BehaviourTests : GameTest
 	[Fact]
 	public void EffectsPlayAtTheirPitchThroughTheButtonSoundManager()
 	{
+		Run("");
+		ButtonSoundManager.GetInstance.PlayEffectSound(ESoundType.OpenPopup, 1.5f);
 		Application.genuine = true;
 		Run("tap Button_Mode6x6\nwait 1");
 		AudioSource source = Find<AudioSource>("SoundEffect");
