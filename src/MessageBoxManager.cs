@@ -86,14 +86,14 @@ public class MessageBoxManager : MonoBehaviour
             // 활성화되어 있지 않은지 체크
             if (false == listMessageBox[i].gameObject.activeInHierarchy)
             {
+                // The z is set before activation: GetPriority counts only active boxes, so this
+                // box's own old z is left out.
+                listMessageBox[i].transform.localPosition = new Vector3( 0f, 0f, GetPriority() );
+ 
                 // 활성화
                 listMessageBox[i].gameObject.SetActiveRecursively(true);
                 listMessageBox[i].SetStyle(eStyle);         // 원하는 스타일로 변경
                 listMessageBox[i].SetMessage(szMessage);        // 인자로 받은 메시지로 변경
- 
-                // The z is set after activation because GetPriority counts only active boxes, so
-                // this box's own old z is included too.
-                listMessageBox[i].transform.localPosition = new Vector3( 0f, 0f, GetPriority() );
  
                 return i;
             }
@@ -244,20 +244,29 @@ public class MessageBoxManager : MonoBehaviour
         // without it being hidden afterwards.
         Hide();
 
+        // The callbacks answer this box alone: they are cleared before they run, so a later box
+        // without callbacks, or one a callback opens, does not get this answer.
+        ProcessDelegate del = eventDelagate;
+        GameObject goTarget = goCallBackTarget;
+        string szFunc = szCallBackFunc;
+        goCallBackTarget = null;
+        szCallBackFunc = System.String.Empty;
+        eventDelagate = null;
+
         // The delegate and the SendMessage target are not exclusive; when both are set, both
         // receive the choice.
-        if (eventDelagate != null)
+        if (del != null)
         {
-            eventDelagate.Invoke( bOK );
+            del.Invoke( bOK );
         }
  
-        if (null == goCallBackTarget)
+        if (null == goTarget)
             return;
  
-        if (null == szCallBackFunc || System.String.IsNullOrEmpty(szCallBackFunc))
+        if (null == szFunc || System.String.IsNullOrEmpty(szFunc))
             return;
  
         // SendMessage goes to every script on the target that has a method with this name.
-        goCallBackTarget.SendMessage( szCallBackFunc, bOK );
+        goTarget.SendMessage( szFunc, bOK );
     }
 }

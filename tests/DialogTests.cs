@@ -47,6 +47,9 @@ public class DialogTests : GameTest
 		Run("tap Button_OKCancel_OK");
 		Assert.Null(GameObject.Find("MainMessageBox"));
 		Assert.Equal(new object[] { true }, receiver.received);
+		MessageBoxManager.GetInstance.AddMessageBox(MBStyle.OK, "Later");
+		Run("tap Button_OK");
+		Assert.Equal(new object[] { true }, receiver.received);
 
 		List<bool> answers = new List<bool>();
 		MessageBoxManager.GetInstance.Show(MBStyle.OK_Cancel, "Sure?", answers.Add);
@@ -81,6 +84,11 @@ public class DialogTests : GameTest
 		Assert.Equal("c", GameObject.Find("MessageBox_1").GetComponent<MessageBox>().labelMessage.text);
 		Assert.Equal(-15f, GameObject.Find("MessageBox_1").transform.localPosition.z);
 		Assert.Null(GameObject.Find("MessageBox_3"));
+
+		manager.RemoveMessageBox(0);
+		manager.RemoveMessageBox(1);
+		Assert.Equal(0, manager.AddMessageBox(MBStyle.OK, "d"));
+		Assert.Equal(-5f, GameObject.Find("MessageBox_1").transform.localPosition.z);
 	}
 
 	[Fact]
@@ -117,6 +125,8 @@ public class DialogTests : GameTest
 		Assert.Equal("one button", Text("Label_Message"));
 		Assert.Equal("OK", GameObject.Find("Button_First").GetComponentInChildren<UILabel>().text);
 		Assert.NotNull(GameObject.Find("Panel_WARNING_STYLE2_TITLE_MESSAGE_BUTTON"));
+		PopupManager.ButtonFunction();
+		Assert.True(Find<UICamera>("UICamera").enabled);
 		Run("tap Button_First");
 		Assert.Empty(receiver.received);
 		Run("wait 0.5");
