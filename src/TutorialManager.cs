@@ -75,12 +75,15 @@ public class TutorialManager : MonoBehaviour
             labelTutorialMsg = goMessageObject.transform.GetChild(0).transform.GetChild(0).GetComponent<UILabel>();
             _tweenScale = goMessageObject.GetComponentInChildren<TweenScale>();
         }
+        // A Hide may have hidden the message and left its HideCatHead on the tween.
+        goMessageObject.SetActive(true);
+        EventDelegate.Remove(_tweenScale.onFinished, HideCatHead);
         _tweenScale.ResetToBeginning();
-        // The first Show just enables the tween, which starts it playing. Later calls play it
-        // forward again from the start.
+        // The first Show plays the tween forward, as does one after a Hide played it in reverse.
+        // Later calls play it forward again from the start.
         if (!_tweenScale.enabled)
         {
-            _tweenScale.enabled = true;
+            _tweenScale.PlayForward();
         }
         else
         {

@@ -256,6 +256,12 @@ public class PlayTests : GameTest
 		Restart(9);
 
 		Assert.Null(GameObject.Find("CatHead"));
+		GameObject.Find("GameStatusManager").SendMessage("Retry", true);
+		Run("wait 1");
+		Assert.Equal("곧 게임이 시작된다냥~", CatHeadText);
+		Assert.Equal(Vector3.one, GameObject.Find("CatHead").transform.localScale);
+		Run("wait 6");
+		Assert.Null(GameObject.Find("CatHead"));
 	}
 
 	[Fact]
