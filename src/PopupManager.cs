@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Queues popups, shows the lowest-priority-value item first, and holds other UI cameras disabled
@@ -361,8 +362,8 @@ public class PopupManager : MonoBehaviour{
 	void PickItem()
 	{
 		// The sort runs on every pick, so items added during a showing are ordered before the next
-		// one appears.
-		_listPopupItem.Sort((CPopupManagerItem p1, CPopupManagerItem p2) => p1.nPriority.CompareTo(p2.nPriority));
+		// one appears. It keeps the order of addition among equal priorities.
+		_listPopupItem = _listPopupItem.OrderBy(p => p.nPriority).ToList();
 		 
 		CPopupManagerItem PopupManagerItem = _listPopupItem[0];
 		
@@ -557,8 +558,13 @@ public class PopupManager : MonoBehaviour{
 			case EPopupManagerSkinType.NORMAL:
 			case EPopupManagerSkinType.WARNING:
 			case EPopupManagerSkinType.BEAUTIFUL:
-				// With no button pressed nothing is recorded and the popup stays open.
-				if(p_eButton == EPopupManagerClosed.NO_BUTTON_PRESSED) return;
+				// With no button pressed nothing is recorded and the popup stays open, taking input
+				// again.
+				if(p_eButton == EPopupManagerClosed.NO_BUTTON_PRESSED)
+				{
+					_UICameraPopupManager.enabled = true;
+					return;
+				}
 				else if(p_eButton == EPopupManagerClosed.FIRST_BUTTON_PRESSED)
 				{
 					_goButtonTarget = _listPopupItem[0].ButtonFirst.goSendMessageTarget;
