@@ -60,8 +60,9 @@ public class TextureManager : MonoBehaviour
         // LoadImage reads szFolderName, so the folder must be set before loading.
         CheckImageFolder();
 
-        // Reloads every recorded entry that has a target texture, one after another.
-        foreach (DownloadTextureInfo item in GameDataManager.GetInstance.listDownloadTextures)
+        // Reloads every entry recorded so far that has a target texture, one after another; one
+        // added meanwhile loads by itself.
+        foreach (DownloadTextureInfo item in GameDataManager.GetInstance.listDownloadTextures.ToArray())
         {
             if (null != item.texImage)
             {

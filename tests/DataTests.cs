@@ -152,10 +152,13 @@ public class DataTests : GameTest
 			Assert.Equal(1, server.HitsOf("thumbnail/cat.png"));
 
 			first.material = null;
+			second.material = null;
 			TextureManager.GetInstance.StartCoroutine(TextureManager.GetInstance.RequestDownloadTexture());
+			TextureManager.GetInstance.AddDownloadTexture("cat.png", new GameObject("Third").AddComponent<UITexture>());
 			Engine.Run(0.3f);
 			Assert.Equal(64, first.mainTexture.width);
-			Assert.Equal(2, GameDataManager.GetInstance.listDownloadTextures.Count);
+			Assert.Equal(32, second.mainTexture.height);
+			Assert.Equal(3, GameDataManager.GetInstance.listDownloadTextures.Count);
 			Assert.Equal(1, server.HitsOf("thumbnail/cat.png"));
 		}
 	}
