@@ -573,10 +573,10 @@ public class BlockManager : MonoBehaviour {
 		if(nVaryShapes > 6)
 			nVaryShapes = 6;
 		
-		// Two System.Random instances created back to back may share a time-based seed. Bomb rolls
-		// could then correlate with colour and shape rolls.
+		// The second generator is seeded from the first, as two created back to back may share a
+		// time-based seed and bomb rolls would then follow colour and shape rolls.
 		System.Random rColor = new System.Random();
-		System.Random rSecondary = new System.Random();
+		System.Random rSecondary = new System.Random(rColor.Next());
 		int			 color;
 		int 		 shape;
 		double		 rColor2;

@@ -208,13 +208,14 @@ public class GameUIManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Adds a new GameUI each call, so calling this twice on the same child leaves two components,
-	/// and only the first is read.
+	/// Adds a GameUI the first time; a later call on the same child sets the same one again.
 	/// </summary>
 	public GameObject SetPositionUIObj(GameObject p, string sName, EUIAnchorType eType, float fox, float foy){
 		
 		GameObject ret = p.transform.FindChild(sName).gameObject;		
-		ret.AddComponent<GameUI>().eAnchorType = eType;
+		if(!ret.GetComponent<GameUI>())
+			ret.AddComponent<GameUI>();
+		ret.GetComponent<GameUI>().eAnchorType = eType;
 		ret.GetComponent<GameUI>().fOffsetX = fox;
 		ret.GetComponent<GameUI>().fOffsetY = foy;
 		SetPosition(ret);
@@ -224,7 +225,9 @@ public class GameUIManager : MonoBehaviour {
 	public GameObject SetPositionUIObj(GameObject p, string sName, EUIAnchorType eType, float fox, float foy, float foz){
 		
 		GameObject ret = p.transform.FindChild(sName).gameObject;		
-		ret.AddComponent<GameUI>().eAnchorType = eType;
+		if(!ret.GetComponent<GameUI>())
+			ret.AddComponent<GameUI>();
+		ret.GetComponent<GameUI>().eAnchorType = eType;
 		ret.GetComponent<GameUI>().fOffsetX = fox;
 		ret.GetComponent<GameUI>().fOffsetY = foy;
 		ret.GetComponent<GameUI>().fOffsetZ = foz;

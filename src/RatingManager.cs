@@ -15,7 +15,11 @@ public class RatingManager : MonoBehaviour {
             {
                 if (null == instance)
                 {
-                    instance = new RatingManager();
+                    instance = FindObjectOfType(typeof(RatingManager)) as RatingManager;
+                }
+                if (null == instance)
+                {
+                    instance = new GameObject("RatingManager").AddComponent(typeof(RatingManager)) as RatingManager;
                 }
                 return instance;
             }

@@ -65,6 +65,7 @@ public class ShowFriendPic : MonoBehaviour
         if ( !www.isDone || !string.IsNullOrEmpty(www.error) )
         {
             Debug.LogError(string.Format("Fail Whale!\n{0}", www.error));
+            www.Dispose();
             yield break;
         }
 
