@@ -93,8 +93,7 @@ public class FileManager : MonoBehaviour
 		}
 		else
 		{
-          string szURL = string.Empty;
-          szURL = "file://"+szPath;
+          string szURL = "file://"+szPath;
           WWW www = new WWW(szURL);
 		    yield return www;
 		    // On a read error the in-memory record is left unchanged.

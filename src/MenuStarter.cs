@@ -49,7 +49,6 @@ public class MenuStarter : MonoBehaviour
         // The label is taken from a fixed path, the first child of the first child of CatHead.
         // Changing the prefab layout breaks this lookup.
         _GooglePlayService.labelMessage = _GooglePlayService.goMessageBackground.transform.GetChild(0).GetChild(0).GetComponent<UILabel>();
-        Transform System = GameObject.Find("system").transform;
 
        
 

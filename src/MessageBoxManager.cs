@@ -138,7 +138,7 @@ public class MessageBoxManager : MonoBehaviour
  
         // Each new box sits 5 units below the lowest active one; with active z 0 and -5 the next
         // gets -10, and with none active it gets -5.
-        return ( (int)fPriority - (int)5 );
+        return ( (int)fPriority - 5 );
     }
  
     // 메시지 박스를 추가하는 함수 ( List 에 Add )

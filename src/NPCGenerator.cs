@@ -41,9 +41,6 @@ public class NPCGenerator : MonoBehaviour
     public IEnumerator ReadMonsterXml()
     {
 
-
-        WWWForm wwwFormUser = new WWWForm();
-
         WWW www = new WWW(UserInfoManager.GetInstance.serverIP + "NpcData.xml");
         yield return www;
         if (www.error == null)
@@ -76,7 +73,7 @@ public class NPCGenerator : MonoBehaviour
         // Every entry spawns the same goblin prefab, and only nPositionX from the data is used.
         for(int i =0; i < lMonsterList.Count; i++)
         {
-            GameObject NpcGo = Instantiate(Resources.Load("Prefab/NPC/mon_goblinWizard"), new Vector3( lMonsterList[i].nPositionX,0,0), Quaternion.Euler(0, 270, 0)) as GameObject;
+            Instantiate(Resources.Load("Prefab/NPC/mon_goblinWizard"), new Vector3( lMonsterList[i].nPositionX,0,0), Quaternion.Euler(0, 270, 0));
         }
         yield return true;
     }

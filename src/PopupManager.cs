@@ -329,7 +329,6 @@ public class PopupManager : MonoBehaviour{
 			p_ClassPopupManagerItem.nPriority += 2000;
 			break;
 		case EPopupManagerSkinType.WARNING:
-			p_ClassPopupManagerItem.nPriority = p_ClassPopupManagerItem.nPriority;
 			break;
 		case EPopupManagerSkinType.BEAUTIFUL:
 			p_ClassPopupManagerItem.nPriority += 1000;

@@ -69,8 +69,6 @@ public class ShowFriendPic : MonoBehaviour
             yield break;
         }
 
-        string response = www.text;
-
         gameObject.GetComponent<UITexture>().mainTexture = www.texture;
         yield return true;
     }

@@ -44,9 +44,8 @@ public class SoundManager : MonoBehaviour
     }
     public void PlayMusic(BGMList eTitle)
     {
-        AudioClip audioClip = new AudioClip();
         // The clip name must match an enum member exactly, for example "MenuBGM" under Sound/BGM.
-        audioClip = Resources.Load("Sound/BGM/"+ eTitle.ToString()) as AudioClip;
+        AudioClip audioClip = Resources.Load("Sound/BGM/"+ eTitle.ToString()) as AudioClip;
 
         g_SoundBGM.GetComponent<AudioSource>().clip = audioClip;
         g_SoundBGM.GetComponent<AudioSource>().Play();

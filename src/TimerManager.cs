@@ -38,7 +38,7 @@ public class TimerManager : MonoBehaviour {
 			{	
 				_LabelTimebonus.text = string.Empty;
 			}
-			else if( ((int)Application.systemLanguage) == ((int)SystemLanguage.Korean) )
+			else if(Application.systemLanguage == SystemLanguage.Korean)
 			{
 				_LabelTimebonus.text = "지금 끝내면 점수 " + GetTimeBonus(fCurrentTimer) + "배";
 			}
@@ -50,7 +50,7 @@ public class TimerManager : MonoBehaviour {
 		else
 		{
 			// While stopped, the label shows a hint in place of the multiplier.
-			if( ((int)Application.systemLanguage) == ((int)SystemLanguage.Korean) )
+			if(Application.systemLanguage == SystemLanguage.Korean)
 			{
 				_LabelTimebonus.text = "빨리 끝내면 보너스 점수를 받아요";
 			}
@@ -129,8 +129,7 @@ public class TimerManager : MonoBehaviour {
 	}
 
         private string ToTimeString(float seconds) {
-		TimeSpan t = new TimeSpan ();
-		t = TimeSpan.FromSeconds(seconds);
+		TimeSpan t = TimeSpan.FromSeconds(seconds);
 		 
                 // Minutes:seconds:milliseconds. For example, 75.3 s shows "1:15:300". Whole hours
                 // are dropped because t.Minutes is only the minutes component.

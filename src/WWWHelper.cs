@@ -60,8 +60,7 @@ public class WWWHelper
 
         // Unity's WWW constructor starts the POST at once, so the caller only polls or yields on
         // the returned object.
-        WWW www = new WWW(szUrl, form);
-		return www;
+		return new WWW(szUrl, form);
 	}
 
     public static string SetEncriptMAC(Dictionary<string, object> post)

@@ -147,7 +147,6 @@ namespace NorviVel
             string szTick = System.DateTime.UtcNow.Ticks.ToString();
             wwwFormUser.AddField("UtcNow", szTick);
 
-            string szEnc = "Type=" + 2 + "&CustomerID=" + _customId + "&GameID=" + _gameId + "&UserKey=" + _usekey + "&Token=" + szGCMRegistrationID + "&UtcNow=" + szTick;
             wwwFormUser.AddField("MAC", "MAC");
 
             WWW www = new WWW(_url, wwwFormUser);
@@ -170,10 +169,7 @@ namespace NorviVel
         /// </summary>
         private IEnumerator OnRegistrationReviced(string regId)
         {
-            string _registrationId = regId;
-
-
-            Debug.Log("Cloud_Message_service_registration_receivced" + _registrationId.ToString());
+            Debug.Log("Cloud_Message_service_registration_receivced" + regId.ToString());
             yield return StartCoroutine(GCMRegister(regId));
         }
 
