@@ -19,7 +19,7 @@ public class BlockManager : MonoBehaviour {
 	public int			nTotalBlock;	
 	public int			nBombBlock;		
 
-	private GameObject			goBlockPanel;	// BLCOK Panel
+	private GameObject			goBlockPanel;	// BLOCK Panel
 	private GameSystem			_GameSystem;
 
 	private bool				bHintShow;
@@ -209,21 +209,21 @@ public class BlockManager : MonoBehaviour {
 		for ( int i = 0; i < lGameBlock.Count; i ++ ) 
 		{	
 			Vector3	vTargetPosition = Vector3.one;		
-			GameObject GoBlocks = (GameObject)Instantiate(Resources.Load("Prefab/Block"));
-			BlockData _blockData = GoBlocks.GetComponent<BlockData>();
-			TweenPosition _tweenPosition = GoBlocks.GetComponent<TweenPosition>();
+			GameObject GoBlock = (GameObject)Instantiate(Resources.Load("Prefab/Block"));
+			BlockData _blockData = GoBlock.GetComponent<BlockData>();
+			TweenPosition _tweenPosition = GoBlock.GetComponent<TweenPosition>();
 			
-			GoBlocks.transform.parent = goBlockPanel.transform.FindChild("Blocks").transform;
-			GoBlocks.name = "Block"+i;
+			GoBlock.transform.parent = goBlockPanel.transform.FindChild("Blocks").transform;
+			GoBlock.name = "Block"+i;
 		
 			// manualWidth and nBlocksInLine are both ints, so this division truncates before it
 			// becomes a float. For example, 720 / 6 = 120; with nBlockSize 100 the scale is 1.2.
 			float fSizeRatio = _uiRoot.manualWidth / nBlocksInLine;
 			fSizeRatio /= nBlockSize;
 		
-			GoBlocks.transform.localScale = new Vector3(fSizeRatio,fSizeRatio,1);
+			GoBlock.transform.localScale = new Vector3(fSizeRatio,fSizeRatio,1);
 			
-			BoxCollider _boxCollider = GoBlocks.GetComponent<BoxCollider>();
+			BoxCollider _boxCollider = GoBlock.GetComponent<BoxCollider>();
 			_boxCollider.size = _boxCollider.size * fSizeRatio;
 			
 			// Blocks fill row by row, top-left first. With 6 per line, index 8 lands in row 1,
@@ -235,24 +235,24 @@ public class BlockManager : MonoBehaviour {
 			// The top edge sits one board-width of blocks above the bottom of the screen, because
 			// scale × nBlockSize × count equals manualWidth, up to truncation. The grid is square
 			// with manualWidth as its side, so it rests on the bottom edge.
-			fStartYPoint = -1*(_uiRoot.manualHeight/2)+GoBlocks.transform.localScale.y*nBlockSize*nBlocksInLine;
+			fStartYPoint = -1*(_uiRoot.manualHeight/2)+GoBlock.transform.localScale.y*nBlockSize*nBlocksInLine;
 			
 			vTargetPosition = new Vector3 ( (x) * (_uiRoot.manualWidth/nBlocksInLine) , 
 				(-y) * (_uiRoot.manualWidth/nBlocksInLine) , 0 ); //블록이 위치하게될 자리 
 			// Half a scaled block is added right and down because block positions are their
 			// centres, not their corners. The z of -1 places the blocks in front.
-			vTargetPosition = vTargetPosition + new Vector3(fStartXPoint, fStartYPoint , -1) + new Vector3(0.5f*nBlockSize, -0.5f*nBlockSize, 0 )* GoBlocks.transform.localScale.x; // 블록사이즈에 따른 offset
+			vTargetPosition = vTargetPosition + new Vector3(fStartXPoint, fStartYPoint , -1) + new Vector3(0.5f*nBlockSize, -0.5f*nBlockSize, 0 )* GoBlock.transform.localScale.x; // 블록사이즈에 따른 offset
 		
 			// Each block starts one block-height above its slot and falls into place. Each one is
 			// delayed 0.04 s more than the last, so 36 blocks take about 1.4 s to start.
-			_tweenPosition.from = vTargetPosition + new Vector3(0, GoBlocks.transform.localScale.y*nBlockSize,0);
+			_tweenPosition.from = vTargetPosition + new Vector3(0, GoBlock.transform.localScale.y*nBlockSize,0);
 			_tweenPosition.to = vTargetPosition;
 			_tweenPosition.delay = i*0.04f;
 			_tweenPosition.enabled = true;
 			_tweenPosition.PlayForward();
 		
 			SetTexture(_blockData,lGameBlock[i].eColor, lGameBlock[i].eShape);
-			SeteBomb(_blockData,lGameBlock[i].bBomb);
+			SetBomb(_blockData,lGameBlock[i].bBomb);
 		}
 
 		ShowTutorial();
@@ -522,7 +522,7 @@ public class BlockManager : MonoBehaviour {
 		}
 	}
 	
-	private void SeteBomb(BlockData _blockData,bool bBomb)
+	private void SetBomb(BlockData _blockData,bool bBomb)
 	{
 		_blockData.bBomb = bBomb;
 		
@@ -579,7 +579,7 @@ public class BlockManager : MonoBehaviour {
 		System.Random rSecondary = new System.Random(rColor.Next());
 		int			 color;
 		int 		 shape;
-		double		 rColor2;
+		double		 dBombRoll;
 		
 		// Tutorial levels 0 to 3 return fixed layouts without shuffling or bombs, so the hints in
 		// ShowTutorial can point at Block0.
@@ -667,9 +667,9 @@ public class BlockManager : MonoBehaviour {
 			// 1). When bombs are off, bBomb keeps the default value of the block.
 			if ( UserInfoManager.GetInstance.bBomb )
 			{
-				rColor2 = rSecondary.NextDouble();
+				dBombRoll = rSecondary.NextDouble();
 				
-				if(rColor2 < UserInfoManager.GetInstance.fBombRatio)
+				if(dBombRoll < UserInfoManager.GetInstance.fBombRatio)
 				{
 					thisBlock.bBomb = true;
 				}else

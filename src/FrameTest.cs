@@ -13,7 +13,7 @@ public class FrameTest : MonoBehaviour {
 	public GameObject goTree;
 	
 	private bool bBackground = true;
-	private bool bBillborad = true;
+	private bool bBillboard = true;
 	private bool bBush = true;
 	private bool bFence = true;
 	private bool bSignboard = true;
@@ -34,7 +34,7 @@ public class FrameTest : MonoBehaviour {
 			bBackground = !bBackground ;
 		}
 		if(GUILayout.Button("Billboard", GUILayout.Width(100f), GUILayout.Height(50f) )){
-			bBillborad = !bBillborad ;
+			bBillboard = !bBillboard ;
 		}
 		if(GUILayout.Button("Bush", GUILayout.Width(100f), GUILayout.Height(50f) )){
 			bBush = !bBush ;
@@ -55,8 +55,8 @@ public class FrameTest : MonoBehaviour {
 		// times a frame, does not re-walk the hierarchy each pass. Unassigned objects are skipped.
 		if(goBackground && goBackground.active != bBackground )
 			goBackground.SetActiveRecursively( bBackground );
-		if(goBillboard && goBillboard.active != bBillborad )
-			goBillboard.SetActiveRecursively( bBillborad );
+		if(goBillboard && goBillboard.active != bBillboard )
+			goBillboard.SetActiveRecursively( bBillboard );
 		if(goBush && goBush.active != bBush )
 			goBush.SetActiveRecursively( bBush );
 		if(goFence && goFence.active != bFence )

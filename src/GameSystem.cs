@@ -51,10 +51,10 @@ public class GameSystem : MonoBehaviour
     /// Runs as a coroutine with one tick per second, so a start value of 3 shows 3, 2, 1 and then
     /// ends. A value of zero or less skips the loop and finishes at once.
     /// </summary>
-    public IEnumerator StartCountdown(int nCountnDown)
+    public IEnumerator StartCountdown(int nCountdown)
     {
         goCountdown.SetActive(true);
-        countdown = nCountnDown;
+        countdown = nCountdown;
         while (countdown > 0)
         {
             _labelCountdown.text = countdown.ToString();
@@ -224,9 +224,9 @@ public class GameSystem : MonoBehaviour
     /// The finished labels are only deactivated here. They stay under EffectLabelParent until
     /// ResetEffectList destroys them.
     /// </summary>
-    void Destory(GameObject _goDestoryObject)
+    void Destory(GameObject _goDestroyObject)
     {
-        _goDestoryObject.SetActive(false);
+        _goDestroyObject.SetActive(false);
     }
 
     public void ResetEffectList()

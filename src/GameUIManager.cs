@@ -95,19 +95,19 @@ public class GameUIManager : MonoBehaviour {
 	/// </summary>
 	float CheckUIPosition(){
 		float fcam = fCamSize;
-		float UIheight		= fUIMaxWidth * fCamSizeRate;
-		float UIVariWidth	= fUIMaxHeight * fCamSizeRate;
+		float UIWidth		= fUIMaxWidth * fCamSizeRate;
+		float UIHeight		= fUIMaxHeight * fCamSizeRate;
 		float blankWidth = 0, blankHeight = 0;
 		float UImaxbreadth = 0, UImaxvertical = 0, blank = 0;
 		
-		if(UIheight < UIVariWidth)
+		if(UIWidth < UIHeight)
 		{
-			UImaxbreadth 	= UIVariWidth + blankHeight ;
+			UImaxbreadth 	= UIHeight + blankHeight ;
 			UImaxvertical 	= fScreenHeight;
 		}
 		else
 		{
-			UImaxbreadth	= UIheight + blankWidth;
+			UImaxbreadth	= UIWidth + blankWidth;
 			UImaxvertical	= fScreenWidth;
 		}
 		blank = UImaxvertical - UImaxbreadth;//차이검증 마진	

@@ -25,18 +25,18 @@ public class GlobalTextManager {
 	public string GetMessage(int nIndex){
 		
 		if(Application.systemLanguage == SystemLanguage.Korean)
-			return GetMesseageKor(nIndex);
+			return GetMessageKor(nIndex);
 		else if(Application.systemLanguage == SystemLanguage.Japanese)
-			return GetMesseageJap(nIndex);
+			return GetMessageJap(nIndex);
 		else
-			return GetMesseageEng(nIndex);
+			return GetMessageEng(nIndex);
 			
 
 	}
 	/// <summary>
 	/// Indexes 0 to 4 are defined. Any other index returns an empty string in all three languages.
 	/// </summary>
-	string GetMesseageKor(int nIndex){
+	string GetMessageKor(int nIndex){
 		
 		string ret = string.Empty;
 		switch(nIndex){
@@ -63,7 +63,7 @@ public class GlobalTextManager {
 	/// <summary>
 	/// Indexes 3 and 4 share the same English text.
 	/// </summary>
-	string GetMesseageEng(int nIndex){
+	string GetMessageEng(int nIndex){
 		
 		string ret = string.Empty;
 		switch(nIndex){
@@ -87,7 +87,7 @@ public class GlobalTextManager {
 		return ret;
 	}
 	
-	string GetMesseageJap(int nIndex){
+	string GetMessageJap(int nIndex){
 		
 		string ret = string.Empty;
 		switch(nIndex){

@@ -12,13 +12,13 @@ public class MessageBoxManager : MonoBehaviour
     private GameObject goCallBackTarget;
     private string szCallBackFunc = System.String.Empty;
  
-    private ProcessDelegate eventDelagate;
+    private ProcessDelegate eventDelegate;
  
     public UIPanel panelParent;
     private MessageBox goMBPrefab;
  
     // 가장 처음 활성화 된 메시지 박스
-    private MessageBox mainMessgeBox;
+    private MessageBox mainMessageBox;
  
     private int nPriority;
  
@@ -51,8 +51,8 @@ public class MessageBoxManager : MonoBehaviour
  
     public ProcessDelegate EventDelegate
     {
-        get { return eventDelagate; }
-        set { eventDelagate = value; }
+        get { return eventDelegate; }
+        set { eventDelegate = value; }
     }
  
     // 최우선으로 호출되며, 프리팹을 읽는다 - 모드별 MessageBox 를 생성하기 위함 
@@ -64,13 +64,13 @@ public class MessageBoxManager : MonoBehaviour
         if (goMBPrefab)
         {
             // 인스턴스를 생성 및 부모를 지정한다.
-            mainMessgeBox = Instantiate(goMBPrefab) as MessageBox;
+            mainMessageBox = Instantiate(goMBPrefab) as MessageBox;
             if ( panelParent )
             {
-                mainMessgeBox.transform.parent = panelParent.transform;
-                mainMessgeBox.transform.localPosition = Vector3.zero;
-                mainMessgeBox.transform.localScale = Vector3.one;
-                mainMessgeBox.name = "MainMessageBox";
+                mainMessageBox.transform.parent = panelParent.transform;
+                mainMessageBox.transform.localPosition = Vector3.zero;
+                mainMessageBox.transform.localScale = Vector3.one;
+                mainMessageBox.name = "MainMessageBox";
             }
         }
     }
@@ -166,35 +166,35 @@ public class MessageBoxManager : MonoBehaviour
     // ===================================================
     public void Show(MBStyle eStyle, string szMessage)
     {
-        if (null != mainMessgeBox)
+        if (null != mainMessageBox)
         {
-            mainMessgeBox.gameObject.SetActiveRecursively (true);
-            mainMessgeBox.SetStyle (eStyle);
-            mainMessgeBox.SetMessage (szMessage);
+            mainMessageBox.gameObject.SetActiveRecursively (true);
+            mainMessageBox.SetStyle (eStyle);
+            mainMessageBox.SetMessage (szMessage);
         }
  
         // 초기화
         goCallBackTarget = null;
         szCallBackFunc = System.String.Empty;
  
-        eventDelagate = null;
+        eventDelegate = null;
     }
  
     // ===================================================
 	// 텍스쳐를 넘겨줄 수 있는 인자 추가
     public void Show(MBStyle eStyle, string szMessage, string szTexture)
     {
-        if (null != mainMessgeBox)
+        if (null != mainMessageBox)
         {
-            mainMessgeBox.gameObject.SetActive(true);
-            mainMessgeBox.SetStyle(eStyle);
-            mainMessgeBox.SetMessage(szMessage);
+            mainMessageBox.gameObject.SetActive(true);
+            mainMessageBox.SetStyle(eStyle);
+            mainMessageBox.SetMessage(szMessage);
 			if (false == string.IsNullOrEmpty(szTexture))
 			{
 				// The sprite is only changed when a name is given, so an empty name leaves the
 				// previous picture on the box.
-				mainMessgeBox.gameObject.transform.FindChild("TextureManager").GetComponent<UISprite>().spriteName = szTexture;
-				mainMessgeBox.gameObject.transform.FindChild("TextureManager").localScale = Vector3.one;
+				mainMessageBox.gameObject.transform.FindChild("TextureManager").GetComponent<UISprite>().spriteName = szTexture;
+				mainMessageBox.gameObject.transform.FindChild("TextureManager").localScale = Vector3.one;
 			}
         }
  
@@ -202,7 +202,7 @@ public class MessageBoxManager : MonoBehaviour
         goCallBackTarget = null;
         szCallBackFunc = System.String.Empty;
  
-        eventDelagate = null;
+        eventDelegate = null;
     }
  
 	// 텍스쳐를 넘겨줄 수 있는 인자 추가
@@ -231,10 +231,10 @@ public class MessageBoxManager : MonoBehaviour
  
     public void Hide()
     {
-        if (null != mainMessgeBox) 
+        if (null != mainMessageBox) 
         {
 			AdsManager.GetInstance.HideBanner();
-            mainMessgeBox.gameObject.SetActiveRecursively(false);
+            mainMessageBox.gameObject.SetActiveRecursively(false);
 		}
     }
  
@@ -246,12 +246,12 @@ public class MessageBoxManager : MonoBehaviour
 
         // The callbacks answer this box alone: they are cleared before they run, so a later box
         // without callbacks, or one a callback opens, does not get this answer.
-        ProcessDelegate del = eventDelagate;
+        ProcessDelegate del = eventDelegate;
         GameObject goTarget = goCallBackTarget;
         string szFunc = szCallBackFunc;
         goCallBackTarget = null;
         szCallBackFunc = System.String.Empty;
-        eventDelagate = null;
+        eventDelegate = null;
 
         // The delegate and the SendMessage target are not exclusive; when both are set, both
         // receive the choice.

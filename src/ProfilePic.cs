@@ -77,35 +77,35 @@ public class ProfilePic : MonoBehaviour
             // Fits the longer side to 200 and keeps the aspect, e.g. 400x300 gives 200x150. Images
             // at or under 200 keep their size. The result is only logged, and the scale is set to
             // one.
-            float iOriginW = texturePhoto.mainTexture.width;
-            float iOriginH = texturePhoto.mainTexture.height;
+            float fOriginW = texturePhoto.mainTexture.width;
+            float fOriginH = texturePhoto.mainTexture.height;
 
-            float iChangeW = iOriginW;
-            float iChangeH = iOriginH;
+            float fChangeW = fOriginW;
+            float fChangeH = fOriginH;
 
-            float iChangeRatio = 0;
-            float iChangeSizeValue = 200;
+            float fChangeRatio = 0;
+            float fChangeSizeValue = 200;
 
-            if (iOriginW > iOriginH)
+            if (fOriginW > fOriginH)
             {
-                if (iChangeSizeValue < iOriginW)
+                if (fChangeSizeValue < fOriginW)
                 {
-                    iChangeRatio = iChangeSizeValue / iOriginW;
-                    iChangeH = iOriginH * iChangeRatio;
-                    iChangeW = iChangeSizeValue;
+                    fChangeRatio = fChangeSizeValue / fOriginW;
+                    fChangeH = fOriginH * fChangeRatio;
+                    fChangeW = fChangeSizeValue;
                 }
             }
             else
             {
-                if (iChangeSizeValue < iOriginH)
+                if (fChangeSizeValue < fOriginH)
                 {
-                    iChangeRatio = iChangeSizeValue / iOriginH;
-                    iChangeW = iOriginW * iChangeRatio;
-                    iChangeH = iChangeSizeValue;
+                    fChangeRatio = fChangeSizeValue / fOriginH;
+                    fChangeW = fOriginW * fChangeRatio;
+                    fChangeH = fChangeSizeValue;
                 }
             }
 
-            Debug.Log("가로: " + iChangeW + " , 세로:" + iChangeH);
+            Debug.Log("가로: " + fChangeW + " , 세로:" + fChangeH);
 
             texturePhoto.transform.localScale = Vector3.one;
         }

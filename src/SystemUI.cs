@@ -4,9 +4,9 @@ public class SystemUI : MonoBehaviour
 {
     private static volatile SystemUI instance;
 
-    // FPS teste
+    // FPS test
     public UILabel labelFrame;
-    private float fAccumTime = 0;	// FPS accumulated over the interval
+    private float fAccumFPS = 0;	// FPS accumulated over the interval
     private int nFrame = 0;	// Frames drawn over the interval
     private float fTimeLeft;	// Left time for current interval
     private float fUpdateInterval = 0.5f; // Update FPS 0.5 second.
@@ -40,7 +40,7 @@ public class SystemUI : MonoBehaviour
 
     void Start()
     {
-        fAccumTime = 0;
+        fAccumFPS = 0;
         nFrame = 0;
         fTimeLeft = fUpdateInterval;
     }
@@ -53,15 +53,15 @@ public class SystemUI : MonoBehaviour
             fTimeLeft -= Time.deltaTime;
             // Sums the per-frame FPS scaled by timeScale, so the shown value is the average, e.g.
             // 30 frames summing 1800 gives 60.00.
-            fAccumTime += Time.timeScale / Time.deltaTime;
+            fAccumFPS += Time.timeScale / Time.deltaTime;
             ++nFrame;
 
             // Display FPS
             if (fTimeLeft <= 0.0)
             {
-                float fps = fAccumTime / nFrame;
+                float fps = fAccumFPS / nFrame;
                 labelFrame.text = " -- FPS : " + fps.ToString("F2");
-                fAccumTime = 0;
+                fAccumFPS = 0;
                 fTimeLeft = fUpdateInterval;
                 nFrame = 0;
             }
@@ -73,7 +73,7 @@ public class SystemUI : MonoBehaviour
     /// </summary>
     public void Show()
     {
-        fAccumTime = 0;
+        fAccumFPS = 0;
         nFrame = 0;
     }
 }

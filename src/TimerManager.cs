@@ -135,9 +135,9 @@ public class TimerManager : MonoBehaviour {
                 // are dropped because t.Minutes is only the minutes component.
                 return string.Format("{0}:{1:00}:{2:00}", t.Minutes, t.Seconds, t.Milliseconds);
         }
-        private string toDoubleDigit(double seconds) {
+        private string toDoubleDigit(double dValue) {
 
                 // One decimal place, so 3 shows as "3.0".
-                return string.Format("{0:F1}", seconds);
+                return string.Format("{0:F1}", dValue);
         }
 }

@@ -63,7 +63,7 @@ public class WWWHelper
 		return new WWW(szUrl, form);
 	}
 
-    public static string SetEncriptMAC(Dictionary<string, object> post)
+    public static string SetEncryptMAC(Dictionary<string, object> post)
     {
         string pwd = string.Empty;
 

@@ -18,7 +18,7 @@ namespace NorviVel
 
         private string _url = "https://customerdb.example/MMaspx/MM.aspx";
 
-        private string _usekey = string.Empty;
+        private string _userKey = string.Empty;
         private string _customId = string.Empty;
         private string _gameId = string.Empty;
         private string _packages = string.Empty;
@@ -96,11 +96,11 @@ namespace NorviVel
         {
             _customId = customId;
             _gameId = gameId;
-            _usekey = userkey;
-            yield return StartCoroutine(GCMRgisterDevice());
+            _userKey = userkey;
+            yield return StartCoroutine(GCMRegisterDevice());
         }
 
-        public IEnumerator GCMRgisterDevice()
+        public IEnumerator GCMRegisterDevice()
         {
             Debug.Log("GCMRegisterDevice");
             GetInstance().GetCallJavaFuncParam("GCMRgisterDevice", new object[] { "YOUR_GCM_SENDER_ID" });
@@ -119,7 +119,7 @@ namespace NorviVel
             wForm.AddField("UDID", SystemInfo.deviceUniqueIdentifier.ToString());
             wForm.AddField("CustomerID", _customId);
             wForm.AddField("GameID", _gameId);
-            wForm.AddField("UserKey", _usekey);
+            wForm.AddField("UserKey", _userKey);
             wForm.AddField("Package", _packages);
             wForm.AddField("Locale", Application.systemLanguage.ToString());
 
@@ -141,7 +141,7 @@ namespace NorviVel
             wwwFormUser.AddField("Type", 2);
             wwwFormUser.AddField("CustomerID", _customId);
             wwwFormUser.AddField("GameID", _gameId);
-            wwwFormUser.AddField("UserKey", _usekey);
+            wwwFormUser.AddField("UserKey", _userKey);
             wwwFormUser.AddField("Token", szGCMRegistrationID);
 
             string szTick = System.DateTime.UtcNow.Ticks.ToString();
