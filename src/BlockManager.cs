@@ -568,10 +568,10 @@ public class BlockManager : MonoBehaviour {
 		
 		// The caps assume 5 colours and 6 shapes, because SetTexture maps only those. Random
 		// values are cast directly to the enums, so enum order matters.
-		if(nVaryColors > 5)
-			nVaryColors = 5;
-		if(nVaryShapes > 6)
-			nVaryShapes = 6;
+		if(nVaryColors > (int)BlockColor.last)
+			nVaryColors = (int)BlockColor.last;
+		if(nVaryShapes > (int)BlockShape.last)
+			nVaryShapes = (int)BlockShape.last;
 		
 		// The second generator is seeded from the first, as two created back to back may share a
 		// time-based seed and bomb rolls would then follow colour and shape rolls.
