@@ -24,7 +24,7 @@ public class GameDataManager
     public List<AmazonCoupon> ListCoupon = new List<AmazonCoupon>();
 
     public List<DownloadTextureInfo> listDownloadTextures = new List<DownloadTextureInfo>();
-    #region SIGLETON
+    #region SINGLETON
 
     private static GameDataManager instance = null;
     private static readonly object padlock = new object();
