@@ -79,16 +79,8 @@ public class TutorialManager : MonoBehaviour
         goMessageObject.SetActive(true);
         EventDelegate.Remove(_tweenScale.onFinished, HideCatHead);
         _tweenScale.ResetToBeginning();
-        // The first Show plays the tween forward, as does one after a Hide played it in reverse.
-        // Later calls play it forward again from the start.
-        if (!_tweenScale.enabled)
-        {
-            _tweenScale.PlayForward();
-        }
-        else
-        {
-            _tweenScale.PlayForward();
-        }
+        // Every Show plays the tween forward from the start, also after a Hide played it in reverse.
+        _tweenScale.PlayForward();
 
         labelTutorialMsg.text = szMsg;
     }
