@@ -204,7 +204,7 @@ public class BlockManager : MonoBehaviour {
 		nTotalBlock = lGameBlock.Count;
 	
 		UIPanel _uiPanel = goBlockPanel.GetComponent<UIPanel>();
-		UIRoot	_uiRoot = (goBlockPanel.transform.parent).transform.parent.GetComponent<UIRoot>();
+		UIRoot	_uiRoot = goBlockPanel.transform.parent.parent.GetComponent<UIRoot>();
 	
 		for ( int i = 0; i < lGameBlock.Count; i ++ ) 
 		{	
@@ -213,7 +213,7 @@ public class BlockManager : MonoBehaviour {
 			BlockData _blockData = GoBlock.GetComponent<BlockData>();
 			TweenPosition _tweenPosition = GoBlock.GetComponent<TweenPosition>();
 			
-			GoBlock.transform.parent = goBlockPanel.transform.FindChild("Blocks").transform;
+			GoBlock.transform.parent = goBlockPanel.transform.FindChild("Blocks");
 			GoBlock.name = "Block"+i;
 		
 			// manualWidth and nBlocksInLine are both ints, so this division truncates before it

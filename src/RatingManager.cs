@@ -38,11 +38,11 @@ public class RatingManager : MonoBehaviour {
     {
         if (Application.systemLanguage == SystemLanguage.Korean)
         {
-            MessageBoxManager.GetInstance.Show(MBStyle.OK_Cancel, "스치스치걸에 대한 평가를 주시면 업데이트에 도움이됩니다.", GameObject.Find("RatingManager").gameObject, "OpenLink");
+            MessageBoxManager.GetInstance.Show(MBStyle.OK_Cancel, "스치스치걸에 대한 평가를 주시면 업데이트에 도움이됩니다.", GameObject.Find("RatingManager"), "OpenLink");
         }
         else
         {
-            MessageBoxManager.GetInstance.Show(MBStyle.OK_Cancel, "please rate us,then you'll get better service.", GameObject.Find("RatingManager").gameObject, "OpenLink");
+            MessageBoxManager.GetInstance.Show(MBStyle.OK_Cancel, "please rate us,then you'll get better service.", GameObject.Find("RatingManager"), "OpenLink");
         }
     }
 

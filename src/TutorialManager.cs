@@ -36,7 +36,7 @@ public class TutorialManager : MonoBehaviour
         // Needs an active PanelBlock with a CatHead child when the object wakes, or Find returns
         // null and this throws.
         goMessageObject = GameObject.Find("PanelBlock").transform.FindChild("CatHead").gameObject;
-        labelTutorialMsg = goMessageObject.transform.GetChild(0).transform.GetChild(0).GetComponent<UILabel>();
+        labelTutorialMsg = goMessageObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>();
         _tweenScale = goMessageObject.GetComponentInChildren<TweenScale>();
     
     }
@@ -72,7 +72,7 @@ public class TutorialManager : MonoBehaviour
        if (_tweenScale == null)
         {
             goMessageObject = GameObject.Find("PanelBlock").transform.FindChild("CatHead").gameObject;
-            labelTutorialMsg = goMessageObject.transform.GetChild(0).transform.GetChild(0).GetComponent<UILabel>();
+            labelTutorialMsg = goMessageObject.transform.GetChild(0).GetChild(0).GetComponent<UILabel>();
             _tweenScale = goMessageObject.GetComponentInChildren<TweenScale>();
         }
         // A Hide may have hidden the message and left its HideCatHead on the tween.
@@ -98,7 +98,7 @@ public class TutorialManager : MonoBehaviour
    
     void HideCatHead()
     {
-        goMessageObject.transform.gameObject.SetActive(false);
+        goMessageObject.SetActive(false);
     }
 
    
